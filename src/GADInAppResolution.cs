@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Zero is success; the other values name an unsuccessful outcome.
+/// </summary>
+public enum GADInAppResolution
+{
+	RESOLUTION_SUCCESS         = 0,
+	RESOLUTION_FAILURE         = 1,
+	RESOLUTION_INVALID_PRODUCT = 2,
+	RESOLUTION_CANCELLED       = 3,
+}

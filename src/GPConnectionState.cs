@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Values rise from unconfigured to connected; zero is the default.
+/// </summary>
+public enum GPConnectionState {
+	STATE_UNCONFIGURED = 0, 
+	STATE_DISCONNECTED = 1,
+	STATE_CONNECTING = 2,
+	STATE_CONNECTED = 3
+}

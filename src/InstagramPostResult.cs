@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Zero is success; other values name why a post failed.
+/// </summary>
+public enum InstagramPostResult {
+	
+	RESULT_OK = 0, 
+	NO_APPLICATION_INSTALLED =  1,  
+	USER_CANCELLED = 2, 
+	SYSTEM_VERSION_ERROR = 3,
+	INTERNAL_EXCEPTION = 4
+}

@@ -1,0 +1,20 @@
+public class text_local : UnityEngine.MonoBehaviour {
+
+	public string local_id;
+	private UnityEngine.SystemLanguage lang;
+	
+	void Start () {
+		GetComponent<UnityEngine.TextMesh>().text = Localization.get(local_id);
+		lang = Localization.default_language;
+	}
+	
+	void Update () {
+
+		// The text is read again only when the language changes, e.g. from settings.
+		if(Localization.default_language != lang)
+		{
+			lang = Localization.default_language;
+			GetComponent<UnityEngine.TextMesh>().text = Localization.get(local_id);
+		}
+	}
+}
