@@ -8,7 +8,7 @@ using System;
 public class game_control : MonoBehaviour {
 	public TextAsset file_xml;
 	private string file_xml_text; 
-	private wave new_wave;
+	private WaveSpawner new_wave;
 	public TextAsset file_jobs;
 	private string file_xml_jobs_text; 
 	
@@ -188,10 +188,11 @@ public class game_control : MonoBehaviour {
 				job_icon.sprite = icon_flash;
 			}
 			
-			// The next mission is id_jobs+1, so that id must also be in the jobs table or the
-			// lookup on the next line throws.
-			openLevel.job = id_jobs+1;
-			openLevel.scene = jobs[openLevel.job].Localization;
+			// The next mission is id_jobs+1; after the last mission the button keeps what it had.
+			if(jobs.ContainsKey(id_jobs+1)){
+				openLevel.job = id_jobs+1;
+				openLevel.scene = jobs[openLevel.job].Localization;
+			}
 			
 			jload = true;
 			
@@ -393,7 +394,7 @@ public class game_control : MonoBehaviour {
 					
 					string stmpcars 	= reader.GetAttribute("cars");
 					
-					wave new_wave 			= gameObject.AddComponent<wave>();
+					WaveSpawner new_wave 			= gameObject.AddComponent<WaveSpawner>();
 					new_wave.id 			= Id;
 					new_wave.count 			= count;
 					new_wave.min_speed 		= min_ss;

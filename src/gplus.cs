@@ -14,8 +14,8 @@ public class gplus : MonoBehaviour {
 	/// </summary>
 	public static bool IsConnectionToServerOk()
 	{
-	    // start a request to a url 
-	    WebRequest request = WebRequest.Create("http://google.com");
+	    // start a request to a url: the setting CONNECTION_CHECK_URL where it is given
+	    WebRequest request = WebRequest.Create(System.Environment.GetEnvironmentVariable("CONNECTION_CHECK_URL") ?? "http://google.com");
 	    // do not download content, just the header.
 	    request.Method = "HEAD";
 

@@ -20,8 +20,8 @@ public class level_info : MonoBehaviour {
 		if(GameState.gam_control.j_text != string.Empty){
 			string t1 = GameState.gam_control.j_title;
 			string t2 = GameState.gam_control.j_text;
-			t1 = loc.get(t1);
-			t2	= loc.get(t2);
+			t1 = Localization.get(t1);
+			t2	= Localization.get(t2);
 			t1 = t1.Replace("%c%",GameState.gam_control.j_count.ToString());
 			t2 = t2.Replace("%c%",GameState.gam_control.j_count.ToString());
 			
