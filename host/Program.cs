@@ -295,17 +295,17 @@ public static class Program
 	static void MainMenu()
 	{
 		MakeCamera();
-		GameObject panel = Button("settings", 0, 4, 1.2f, 1.2f);
+		GameObject panel = Button("settings", 0, 3.5f, 1, 1);
 		panel.AddComponent<Animator>();
 		position_UI edge = panel.AddComponent<position_UI>();
 		edge.left = true;
 		edge.offset = 1.2f;
 		main_menu_settings s = panel.AddComponent<main_menu_settings>();
-		s.audio = Button("sound", -6.8f, 2.6f, 1, 1);
-		s.music = Button("music", -6.8f, 1.4f, 1, 1);
+		s.audio = Button("sound", -6.8f, 2.4f, 1, 1);
+		s.music = Button("music", -6.8f, 1.3f, 1, 1);
 		s.lang = Button("language", -6.8f, 0.2f, 1, 1);
-		s.disable_audio = Picture("sound disabled", -6.8f, 2.6f, s.audio);
-		s.disable_music = Picture("music disabled", -6.8f, 1.4f, s.music);
+		s.disable_audio = Picture("sound disabled", -6.8f, 2.4f, s.audio);
+		s.disable_music = Picture("music disabled", -6.8f, 1.3f, s.music);
 		s.ru = new Sprite("ru");
 		s.en = new Sprite("en");
 		s.money = Text("money", 6, 4.2f, "");

@@ -23,16 +23,17 @@ public class open_level : MonoBehaviour {
 					pushed = true;
 					if (GameState.sound)
 						AudioSource.PlayClipAtPoint(click, Vector2.zero);
-					GameState.reset();
-					GameState.id_job = job;
 					Invoke("load", 0.2f);
 				}
 			}
 		}
 	}
 
+	// The round is reset as the scene changes, so that the old one does not go on unpaused.
 	void load()
 	{
+		GameState.reset();
+		GameState.id_job = job;
 		Application.LoadLevel(scene);
 	}
 }

@@ -386,7 +386,8 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			Console.WriteLine("[app] quit");
+			if (!Engine.quit)
+				Console.WriteLine("[app] quit");
 			Engine.quit = true;
 		}
 
