@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
@@ -52,6 +55,7 @@ namespace UnityEngine
 			Time.time = 0;
 			quit = false;
 			errors = 0;
+			Debug.last = null;
 			Input.Release();
 		}
 
@@ -397,7 +401,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static List<KeyValuePair<Vector3, Vector3>> lines = new List<KeyValuePair<Vector3, Vector3>>();
-		static string last;
+		internal static string last;
 
 		/// <summary>Prints the message; the same message again in a row is folded, as the console's Collapse does.</summary>
 		public static void Log(object message)
