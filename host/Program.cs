@@ -212,6 +212,7 @@ public static class Program
 		score_fx.AddComponent<text_fx_score>().text = score_fx.AddComponent<TextMesh>();
 		GameObject expl = Engine.Prefab("explosion");
 		expl.AddComponent<SpriteRenderer>().sprite = blank;
+		expl.AddComponent<time_destr>().time = 1;
 		GameObject smile = Icon("smile");
 		GameObject i_cash = Icon("cash"), i_collect = Icon("star"), i_flash = Icon("flash");
 

@@ -51,8 +51,8 @@ public class MenuTests
 	[Fact]
 	public void CardsScrollWithADragWithinTheirRangeAndShowTheMoney()
 	{
-		GameState.money = 5000;
 		Support.Open("levels");
+		GameState.money = 5000;
 		Support.Play("wait 0.1");
 		Transform first = GameObject.Find("mission 1").transform;
 		Assert.Equal(-5.7f, first.position.x, 2);

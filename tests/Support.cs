@@ -79,7 +79,11 @@ static class Support
 			gc.file_xml = new TextAsset(waves);
 		Engine.RunFrames(2);
 		if (start)
+		{
 			Play("tap 0 -1.5");
+			RunUntil(() => !GameState.gamepause, 5);
+			Engine.RunFrames(1);
+		}
 		return gc;
 	}
 
