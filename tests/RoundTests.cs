@@ -168,21 +168,21 @@ public class RoundTests
 	[Fact]
 	public void AWavesCarsComeOutWithinItsLimitsAndStopAtItsCount()
 	{
-		Support.Round(0, Jobs("type=\"count_waves\" count=\"5\" up=\"1\" down=\"0\" mult=\"2\""), Wave(4, 1, 8, "2,3", 1.2f).Replace("ms=\"1\"", "ms=\"1.5\""));
+		Support.Round(0, Jobs("type=\"count_waves\" count=\"5\" up=\"1\" down=\"0\" mult=\"2\""), Wave(40, 1, 2.5f, "2,3", 1.05f).Replace("ms=\"1\"", "ms=\"1.5\""));
 		HashSet<Vehicle> seen = new HashSet<Vehicle>();
 		Assert.True(Support.RunUntil(() =>
 		{
 			seen.UnionWith(Support.Cars());
-			return GameState.count == 4 && Support.Cars().Length == 0;
+			return GameState.count == 40 && Support.Cars().Length == 0;
 		}, 60));
 		Support.Play("wait 3");
-		Assert.Equal(4, seen.Count);
-		Assert.Equal(4, GameState.count);
-		Assert.Equal(4, GameState.count_car);
+		Assert.Equal(40, seen.Count);
+		Assert.Equal(40, GameState.count);
+		Assert.Equal(40, GameState.count_car);
 		foreach (Vehicle v in seen)
 		{
 			Assert.Contains(v.id, new[] { 2, 3 });
-			Assert.InRange(Math.Abs(v.speed), 3 - 1e-4, 3.6 + 1e-4);
+			Assert.InRange(Math.Abs(v.speed), 3 - 1e-4, 3.15 + 1e-4);
 			Assert.Equal(v.lines[0] > 0, v.speed < 0);
 			Assert.InRange(v.num, Math.Max(0, v.i_line - 1), v.i_line);
 		}
