@@ -324,7 +324,7 @@ public static class Program
 		store.AddComponent<layer_index_f>().add_order = 5;
 		GameObject rate = Button("rate", 0, -2, 2.4f, 1);
 		Label(rate, "rate");
-		rate.AddComponent<open_url>().url = "https://play.google.com/store/apps/details?id=com.sylazo.trafficconductor";
+		rate.AddComponent<open_url>().url = "https://example.com/rate";
 		GameObject board = Button("leaderboard", 6.5f, -3.5f, 2.4f, 1);
 		Label(board, "leaderboard");
 		GamesServicesButton gs = board.AddComponent<GamesServicesButton>();
