@@ -199,7 +199,7 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m != null)
-				Run(c, () => m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg }));
+				Run(c, () => m.Invoke(c, arg == null ? null : new[] { arg }));
 		}
 
 		/// <summary>A script's exception is printed and counted, and the frame goes on, as in the engine.</summary>
