@@ -287,7 +287,7 @@ public class RoundTests
 
 		Assert.True(Support.RunUntil(() => second.transform.position.y == second.lines[wrong], 2));
 		float x = second.transform.position.x;
-		Support.Play(Tap(second, -0.3f, 0).Replace("drag", "hold").Split(' ').Take(3).Aggregate((a, b) => a + " " + b) + " 1");
+		Support.Play(FormattableString.Invariant($"hold {x - 0.3f} {second.transform.position.y} 1"));
 		Assert.InRange(x - second.transform.position.x, 0.3f, 1.2f);
 		Assert.True(second.car_break);
 

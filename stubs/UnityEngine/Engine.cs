@@ -273,7 +273,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CloneTree(original, null, map);
 			root.name = original.name + "(Clone)";
-			foreach (KeyValuePair<Object, Object> pair in map.ToList())
+			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields(pair.Key, pair.Value, map);
 			if (position.HasValue)
