@@ -376,6 +376,8 @@ public static class Program
 		Camera.main.gameObject.AddComponent<camera_size_viewport>();
 		GameObject control = Make("game_control", 0, 0);
 		game_control gc = control.AddComponent<game_control>();
+		// A scene stores a component's public strings, and gives them back as "", never null.
+		gc.j_type = gc.j_title = gc.j_text = "";
 		gc.file_jobs = (TextAsset)Resources.Load("jobs");
 		gc.file_xml = (TextAsset)Resources.Load("loc_1");
 		gc.wwwJobUrl = Environment.GetEnvironmentVariable("JOBS_URL");

@@ -131,8 +131,11 @@ public class RoundTests
 				Thread.Sleep(10);
 				Engine.RunFrames(1);
 			}
+			Assert.Equal(0, Engine.errors);
 			Assert.Equal(77, gc.j_count);
 			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, gc.GetComponent<WaveSpawner>().cars);
+			Support.Play("tap 0 -1.5");
+			Assert.True(Support.RunUntil(() => !GameState.gamepause, 5));
 		}
 		finally
 		{
