@@ -65,7 +65,6 @@ public class ingame_ui : MonoBehaviour {
 
 				if(hit.collider.gameObject == main_menu || hit.collider.gameObject == main_menu2)
 				{	
-					GameState.reset();
 					// The 1.5 s delay lets the fade_in overlay play before the scene loads. scene
 					// is set on the next line, which still runs before load is called.
 					Invoke("load",1.5f);
@@ -81,7 +80,6 @@ public class ingame_ui : MonoBehaviour {
 
 				if(hit.collider.gameObject == replay || hit.collider.gameObject == replay2)
 				{
-					GameState.reset();
 					Invoke("load",1.5f);
 					// Replay reloads whichever scene is loaded now.
 					scene = Application.loadedLevelName;
@@ -102,6 +100,7 @@ public class ingame_ui : MonoBehaviour {
 	
 	private void load ()
 	{
+		GameState.reset();
 		Application.LoadLevel(scene);
 	}
 }

@@ -342,6 +342,13 @@ public class RoundTests
 		Assert.Equal(x, car.transform.position.x);
 		Support.Play("tap 7.4 4.3", "wait 0.5");
 		Assert.NotEqual(x, car.transform.position.x);
+		Assert.True(Support.RunUntil(() => GameState.currentWave == 1, 60));
+		Support.Play("tap 5 4.3", "wait 4");
+		Assert.Equal(0, Engine.errors);
+		Assert.Empty(Support.Cars());
+		Assert.NotNull(GameObject.Find("level_info"));
+		Support.Play("tap 0 -1.5");
+		Assert.True(Support.RunUntil(() => Support.Cars().Length > 0, 3));
 		Support.Play("tap 6.2 4.3", "wait 2");
 		Assert.Equal("main_menu", Application.loadedLevelName);
 	}
