@@ -13,8 +13,8 @@ public static class Program
 {
 	static readonly Sprite blank = new Sprite("blank");
 	static readonly AudioClip clip = new AudioClip("placeholder");
-	static readonly float[] top_lanes = { 2.5f, 1.5f, 0.5f };
-	static readonly float[] bottom_lanes = { -0.5f, -1.5f, -2.5f };
+	static readonly float[] top_lanes = { 3f, 1.8f, 0.6f };
+	static readonly float[] bottom_lanes = { -0.6f, -1.8f, -3f };
 	static GameObject[] cars;
 	static GameObject pedestrian;
 	static GameObject fade;
@@ -410,25 +410,25 @@ public static class Program
 		GameObject over = Picture("game over panel", 0, -3.9f);
 		gc.gameover = over.AddComponent<Animator>();
 
-		spawner right = Make("spawner right", 9, 3.3f).AddComponent<spawner>();
+		spawner right = Make("spawner right", 9, 3.7f).AddComponent<spawner>();
 		right.right = true;
 		right.lines = top_lanes;
 		right.cars = cars;
 		right.human = pedestrian;
 		right.human_time = 3;
-		spawner left = Make("spawner left", -9, -3.3f).AddComponent<spawner>();
+		spawner left = Make("spawner left", -9, -3.7f).AddComponent<spawner>();
 		left.lines = bottom_lanes;
 		left.cars = cars;
 		gc.spawners = new[] { left, right };
-		EndRoad("end_road left", -8.2f, 1.5f);
-		EndRoad("end_road right", 8.2f, -1.5f);
-		GameObject zone = Make("bus_zone", 0, 2.9f);
+		EndRoad("end_road left", -8.2f, 1.8f);
+		EndRoad("end_road right", 8.2f, -1.8f);
+		GameObject zone = Make("bus_zone", 0, 3.4f);
 		zone.tag = "bus_zone";
 		BoxCollider2D area = zone.AddComponent<BoxCollider2D>();
 		area.size = new Vector2(4, 1.2f);
 		area.isTrigger = true;
 		bus_zone stops = zone.AddComponent<bus_zone>();
-		stops.points = new[] { Make("stop", -1, 3.3f, zone), Make("stop", 0, 3.3f, zone), Make("stop", 1, 3.3f, zone) };
+		stops.points = new[] { Make("stop", -1, 3.7f, zone), Make("stop", 0, 3.7f, zone), Make("stop", 1, 3.7f, zone) };
 		line_spawner lanes = Make("lanes", 0, 0).AddComponent<line_spawner>();
 		lanes.len = 16;
 		lanes.lines = new GameObject[6];
@@ -460,7 +460,7 @@ public static class Program
 	{
 		GameObject end = Make(name, x, y);
 		end.tag = "end_road";
-		end.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 2.8f);
+		end.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 3.2f);
 		end.AddComponent<visible_box_collider>();
 	}
 }

@@ -131,7 +131,7 @@ public class MenuTests
 		Support.Open("loc_1");
 		Support.Play("wait 0.1");
 		Assert.Equal(4 + 6, Debug.lines.Count);
-		Assert.Contains(Debug.lines, l => l.Key.y == 2.5f && l.Value.x - l.Key.x == 16);
+		Assert.Contains(Debug.lines, l => l.Key.y == 3f && l.Value.x - l.Key.x == 16);
 		Application.isPlaying = false;
 		try
 		{

@@ -223,7 +223,7 @@ public class RoundTests
 	{
 		game_control gc = Support.Round(0, Jobs("type=\"count_human\" count=\"1\" bus=\"1\" up=\"0\" down=\"0\"").Replace("bus=\"0\" ", ""),
 			Wave(1, 0.5f, 1, "5,5"), start: false);
-		Support.Find<spawner>("spawner right").lines = new[] { 2.5f };
+		Support.Find<spawner>("spawner right").lines = new[] { 3f };
 		Support.Play("tap 0 -1.5");
 		Assert.True(Support.RunUntil(() => GameState.humans >= 1, 60));
 		int score = GameState.score, bonus = GameState.bonus;
@@ -274,24 +274,28 @@ public class RoundTests
 	[Fact]
 	public void ACarDraggedToItsTargetLaneScoresOneLeftInAnotherLosesAndAHeldCarBrakes()
 	{
-		game_control gc = Support.Round(0, Jobs("type=\"count_waves\" count=\"5\""), Wave(2, 2, 5, "2,2"), start: false);
-		Support.Find<spawner>("spawner left").enabled = false;
+		Support.Round(0, Jobs("type=\"count_waves\" count=\"5\" up=\"0\" down=\"0\""), Wave(2, 2, 5, "2,2"), start: false);
+		Support.Find<spawner>("spawner right").enabled = false;
 		Support.Play("tap 0 -1.5");
-		Assert.True(Support.RunUntil(() => Support.Cars().Length == 1 && Support.Cars()[0].transform.position.x < 6, 10));
+		Assert.True(Support.RunUntil(() => Support.Cars().Length == 1 && Support.Cars()[0].transform.position.x > -6, 10));
+		// Each drag ends on the centre of a lane of the lower road, as README gives them.
 		Vehicle first = Support.Cars()[0];
-		if (first.num != first.i_line)
-			Support.Play(Tap(first, -0.1f, first.lines[first.num]));
-		Assert.True(Support.RunUntil(() => Support.Cars().Length == 2 && Support.Cars()[1].transform.position.x < 6, 10));
+		int target = first.i_line, next = target == 0 ? 1 : target - 1;
+		Support.Play(Tap(first, 0.1f, first.lines[next]));
+		Assert.Equal(next, first.i_line);
+		Support.Play(Tap(first, 0.1f, first.lines[target]));
+		Assert.Equal(target, first.i_line);
+		Assert.True(Support.RunUntil(() => Support.Cars().Length == 2 && Support.Cars()[1].transform.position.x > -6, 10));
 		Vehicle second = Support.Cars()[1];
-		int wrong = second.num == 0 ? 1 : 0;
-		Support.Play(Tap(second, -0.1f, second.lines[wrong]));
+		int wrong = second.i_line == 0 ? 1 : second.i_line - 1;
+		Support.Play(Tap(second, 0.1f, second.lines[wrong]));
 		Assert.Equal(wrong, second.i_line);
 		Assert.NotNull(GameObject.Find("guide_line(Clone)"));
 
 		Assert.True(Support.RunUntil(() => second.transform.position.y == second.lines[wrong], 2));
 		float x = second.transform.position.x;
-		Support.Play(FormattableString.Invariant($"hold {x - 0.3f} {second.transform.position.y} 1"));
-		Assert.InRange(x - second.transform.position.x, 0.3f, 1.2f);
+		Support.Play(FormattableString.Invariant($"hold {x + 0.3f} {second.transform.position.y} 1"));
+		Assert.InRange(second.transform.position.x - x, 0.3f, 1.2f);
 		Assert.True(second.car_break);
 
 		Assert.True(Support.RunUntil(() => GameState.true_car + GameState.fail_car == 2, 30));
@@ -313,7 +317,7 @@ public class RoundTests
 			gc.file_xml = new TextAsset(Wave(2, 2, 1, "1,1"));
 			// A lane above the road, clear of both road ends: the cars from the two ends meet head-on.
 			foreach (spawner s in gc.spawners)
-				s.lines = new[] { 3.4f };
+				s.lines = new[] { 3.8f };
 			Support.Play("wait 0.1", "tap 0 -1.5");
 			GameState.score = 100;
 			Assert.True(Support.RunUntil(() => GameState.gameover, 10));
