@@ -18,6 +18,10 @@ public class spawner : MonoBehaviour {
 	// One car a frame over all spawners, so the wave's count is checked before the next one.
 	private static float last_spawn = -1;
 
+	void Start () {
+		next_human = Time.time + human_time;
+	}
+
 	void Update () {
 		if(GameState.gamepause)
 			return;

@@ -1,5 +1,6 @@
-// Stand-in for the +1 button of the native plugin. Nothing is drawn: it keeps whether it is shown
-// and where, prints each change, and a press (from the host's input) raises ButtonClicked.
+// Stand-in for the +1 button of the native plugin. Nothing is drawn and its place is not kept: it
+// keeps whether it is shown, prints each change, and a press (from the host's input) raises
+// ButtonClicked.
 using System;
 
 public class AN_PlusButton

@@ -28,12 +28,11 @@ public class GoogleMobileAdBanner
 public class AndroidAdMobController
 {
 	public static readonly AndroidAdMobController instance = new AndroidAdMobController();
-	string banner_id;
 	string interstitial_id;
 	bool interstitial_loaded;
 
 	public void Init(string id) { Console.WriteLine("[ads] started with " + id); }
-	public void SetBannersUnitID(string id) { banner_id = id; }
+	public void SetBannersUnitID(string id) { }
 	public void SetInterstisialsUnitID(string id) { interstitial_id = id; }
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size) { return new GoogleMobileAdBanner(anchor, size); }

@@ -98,6 +98,7 @@ public class MenuTests
 	public void LayoutHelpersPlaceScaleAndOrderTheMenu()
 	{
 		Support.Open("main_menu");
+		Camera.main.orthographicSize = 1;
 		Support.Play("wait 0.1");
 		Assert.Equal(4.8f, Camera.main.orthographicSize, 3);
 		Assert.Equal(-6.8f, GameObject.Find("settings").transform.position.x, 3);

@@ -133,7 +133,7 @@ public class RoundTests
 			}
 			Assert.Equal(0, Engine.errors);
 			Assert.Equal(77, gc.j_count);
-			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, gc.GetComponent<WaveSpawner>().cars);
+			Assert.Equal(1, GameState.countWaves);
 			Support.Play("tap 0 -1.5");
 			Assert.True(Support.RunUntil(() => !GameState.gamepause, 5));
 		}

@@ -99,6 +99,5 @@ namespace UnityEngine
 
 		public bool isDone { get { return download.IsCompleted; } }
 		public string text { get { return download.IsCompletedSuccessfully ? download.Result : ""; } }
-		public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): the frame loop, scenes, time, screen, input,
 // application and debug. Engine is the stand-in's own control surface for the host and the tests.
+// Application.systemLanguage is English here.
 using System;
 using System.Collections.Generic;
 using System.Linq;

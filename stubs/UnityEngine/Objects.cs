@@ -62,8 +62,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		readonly Transform own_transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -75,7 +73,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return own_transform; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
 		{
@@ -138,12 +135,10 @@ namespace UnityEngine
 		internal bool started;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 	}

@@ -27,13 +27,8 @@ namespace UnityEngine
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00})", x, y); }
 	}
 
 	public struct Vector3
@@ -54,23 +49,15 @@ namespace UnityEngine
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public static float Distance(Vector3 a, Vector3 b)
-		{
-			float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
-			return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
 	}
 
 	public struct Color
@@ -140,9 +127,9 @@ namespace UnityEngine
 		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
 	}
 
-	public enum SystemLanguage { English, Russian, German, French, Spanish, Unknown }
+	public enum SystemLanguage { English, Russian }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperCenter }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
