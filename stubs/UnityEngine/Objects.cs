@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal bool destroyed;
 		string object_name = "";
 
-		public virtual string name { get { return object_name; } set { object_name = value; } }
+		public string name { get { return object_name; } set { object_name = value; } }
 
 		/// <summary>A destroyed object compares equal to null, as in the engine.</summary>
 		public static bool operator ==(Object a, Object b)
