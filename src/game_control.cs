@@ -4,6 +4,7 @@ using System.Xml;
 using System.IO;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class game_control : MonoBehaviour {
 	public TextAsset file_xml;
@@ -386,11 +387,11 @@ public class game_control : MonoBehaviour {
 
 					int Id= int.Parse(reader.GetAttribute("id"));
 					int count = int.Parse(reader.GetAttribute("count"));
-					float ms = float.Parse(reader.GetAttribute("ms"));
-					float min_ss 		= float.Parse(reader.GetAttribute("min_s"));
-					float max_ss 		= float.Parse(reader.GetAttribute("max_s"));
-					float deltaminss 	= float.Parse(reader.GetAttribute("dmin"));
-					float deltamaxss 	= float.Parse(reader.GetAttribute("dmax"));
+					float ms = float.Parse(reader.GetAttribute("ms"), CultureInfo.InvariantCulture);
+					float min_ss 		= float.Parse(reader.GetAttribute("min_s"), CultureInfo.InvariantCulture);
+					float max_ss 		= float.Parse(reader.GetAttribute("max_s"), CultureInfo.InvariantCulture);
+					float deltaminss 	= float.Parse(reader.GetAttribute("dmin"), CultureInfo.InvariantCulture);
+					float deltamaxss 	= float.Parse(reader.GetAttribute("dmax"), CultureInfo.InvariantCulture);
 					
 					string stmpcars 	= reader.GetAttribute("cars");
 					
@@ -498,7 +499,7 @@ public class game_control : MonoBehaviour {
 					}
 					float mult =1;
 					if(reader.GetAttribute("mult")!=null){
-						mult 				= float.Parse( 	reader.GetAttribute("mult") );
+						mult 				= float.Parse( 	reader.GetAttribute("mult"), CultureInfo.InvariantCulture );
 					}
 					
 					int car_c =1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -54,7 +55,13 @@ public class RoundTests
 	{
 		string waves = "<waves><wave id=\"0\" count=\"3\" ms=\"1.5\" min_s=\"1\" max_s=\"2\" dmin=\"3\" dmax=\"4\" cars=\"2,4\"/>" +
 			"<wave id=\"1\" count=\"5\" ms=\"1\" min_s=\"1\" max_s=\"1\" dmin=\"2\" dmax=\"2\" cars=\"7\"/></waves>";
-		game_control gc = Support.Round(0, waves: waves, start: false);
+		// A device whose locale writes decimals with a comma reads the XML's dot decimals all the same.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		game_control gc;
+		try { gc = Support.Round(0, Jobs("type=\"count_waves\" count=\"2\" mult=\"1.5\""), waves, start: false); }
+		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(1.5f, GameState.job_mult_speed);
 		WaveSpawner[] spawners = gc.gameObject.components.OfType<WaveSpawner>().ToArray();
 		Assert.Equal(2, spawners.Length);
 		Assert.Equal(2, GameState.countWaves);
