@@ -248,7 +248,7 @@ public class game_control : MonoBehaviour {
 		}
 		
 		if(j_type == "count_score"){
-			if(GameState.humans>=j_count){
+			if(GameState.score>=j_count){
 				print("задание пройдено - " + j_type + " : " + j_count);
 			}
 			job_complit_count = GameState.score;
