@@ -98,6 +98,15 @@ public class gplus : MonoBehaviour {
 					}
 				}
 				break;
+			// On the main menu the button stays shown at its own place, as Start leaves it.
+			case "main_menu":
+				if(!PlusButton.IsShowed)
+					PlusButton.Show();
+				
+				plus_pos_x = Camera.main.WorldToScreenPoint(transform.position).x;
+				plus_pos_y = Camera.main.WorldToScreenPoint(transform.position).y;
+				PlusButton.SetPosition((int)(plus_pos_x), Screen.height - (int)(plus_pos_y));
+				break;
 			default:
 				PlusButton.Hide();
 				break;

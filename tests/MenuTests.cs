@@ -68,9 +68,11 @@ public class MenuTests
 	{
 		Support.Open("main_menu");
 		GameState.money = 100;
-		Support.Load("store");
 		Support.Play("wait 0.2");
 		AN_PlusButton plus = Object.FindObjectOfType<gplus>().PlusButton;
+		Assert.True(plus.IsShowed);
+		Support.Load("store");
+		Support.Play("wait 0.2");
 		Assert.True(plus.IsShowed);
 		Support.Play("plus", "wait 0.2", "plus", "wait 0.2");
 		Assert.Equal(5100, GameState.money);
