@@ -340,7 +340,8 @@ public class Vehicle : MonoBehaviour
 
 				if (!bbeep)
 				{
-					AudioSource.PlayClipAtPoint(beep_clips [UnityEngine.Random.Range (0, beep_clips.Length)], Vector3.zero);
+					if (GameState.sound)
+						AudioSource.PlayClipAtPoint(beep_clips [UnityEngine.Random.Range (0, beep_clips.Length)], Vector3.zero);
 					bbeep = true;
 				}
 			}
@@ -602,6 +603,8 @@ public class Vehicle : MonoBehaviour
 						Destroy(p_go.gameObject.collider2D);
 					Destroy(gameObject, 2);
 					Destroy (rt_line);
+					// A press held on from here draws no new guide line while the car lingers.
+					select = false;
 				}
 
 				if (col.collider.tag == "car")
