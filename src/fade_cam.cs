@@ -54,17 +54,14 @@ public class fade_cam : MonoBehaviour {
 			ccount++;
 			new_time = Time.time + time2create;
 		}
-		else
+		else if((ccount >= count) && !create)
 		{
+			// Once the last sprite is triggered, dest is queued a single time.
 			create = true;
+			Invoke("dest",1.5f);
 		}
 		// Set every frame, so the game stays paused until dest clears it.
 		GameState.gamepause = true;
-		if(create == true)
-		{
-			create = false;
-			Invoke("dest",1.5f);
-		}
 	}
 
 	private void dest()
