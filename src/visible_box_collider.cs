@@ -15,10 +15,10 @@ public class visible_box_collider : MonoBehaviour {
 		if (!Application.isPlaying)
 		{
 			box = GetComponent<BoxCollider2D>();
-			Vector3 lt = new Vector3(transform.position.x - box.size.x/2 + box.center.x, transform.position.y + box.size.y/2 + box.center.y);
-			Vector3 rt = new Vector3(transform.position.x + box.size.x/2 + box.center.x, transform.position.y + box.size.y/2 + box.center.y);
-			Vector3 ld = new Vector3(transform.position.x - box.size.x/2 + box.center.x, transform.position.y - box.size.y/2 + box.center.y);
-			Vector3 rd = new Vector3(transform.position.x + box.size.x/2 + box.center.x, transform.position.y - box.size.y/2 + box.center.y);
+			Vector3 lt = transform.TransformPoint(new Vector3(- box.size.x/2 + box.center.x, box.size.y/2 + box.center.y));
+			Vector3 rt = transform.TransformPoint(new Vector3(box.size.x/2 + box.center.x, box.size.y/2 + box.center.y));
+			Vector3 ld = transform.TransformPoint(new Vector3(- box.size.x/2 + box.center.x, - box.size.y/2 + box.center.y));
+			Vector3 rd = transform.TransformPoint(new Vector3(box.size.x/2 + box.center.x, - box.size.y/2 + box.center.y));
 
 			Debug.DrawLine(lt, rt, c);
 			Debug.DrawLine(lt, ld, c);

@@ -202,6 +202,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A local point in world space, by the world scale and position (no rotation).</summary>
+		public Vector3 TransformPoint(Vector3 p) { return position + Vector3.Scale(lossyScale, p); }
+
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		/// <summary>Setting the parent keeps the world position.</summary>
