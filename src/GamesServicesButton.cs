@@ -15,6 +15,11 @@ public class GamesServicesButton : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy () {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+		GooglePlayConnection.ActionPlayerDisconnected -= ActionPlayerDisconnected;
+	}
+	
 	void ActionPlayerDisconnected () {
 		GameState.conected_gsm = false;
 		PlayerPrefs.SetInt("gsm_disconect",1);

@@ -237,6 +237,7 @@ namespace UnityEngine
 				Component c = (Component)obj;
 				if (c is Transform)
 					return;
+				Send(c, "OnDestroy");
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
@@ -246,7 +247,10 @@ namespace UnityEngine
 			go.transform.parent = null;
 			go.destroyed = true;
 			foreach (Component c in go.components)
+			{
+				Send(c, "OnDestroy");
 				c.destroyed = true;
+			}
 			objects.Remove(go);
 		}
 
