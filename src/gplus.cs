@@ -23,6 +23,7 @@ public class gplus : MonoBehaviour {
 	    // receive answer 
 	    try {
 	        response = request.GetResponse();
+	        response.Close();
 	    } catch {
 	        response = null;
 	    }
