@@ -84,8 +84,9 @@ public class controler : MonoBehaviour {
 	public void show_smart() {
 		AndroidAdMobController.instance.SetBannersUnitID(adv_ban);
 		
-		// A new banner is created on every call, and hide_smart_baner hides only the most recent
-		// one.
+		// A new banner is created on every call; the one before is hidden first, so only the most
+		// recent shows and hide_smart_baner hides it.
+		hide_smart_baner();
 		banner = AndroidAdMobController.instance.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
 		banner.Show();
 	}
