@@ -192,7 +192,7 @@ public class game_control : MonoBehaviour {
 			// The next mission is id_jobs+1; after the last mission the button keeps what it had.
 			if(jobs.ContainsKey(id_jobs+1)){
 				openLevel.job = id_jobs+1;
-				openLevel.scene = jobs[openLevel.job].Localization;
+				openLevel.scene = jobs[openLevel.job].location;
 			}
 			
 			jload = true;
@@ -320,7 +320,7 @@ public class game_control : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// One mission read from the jobs XML; no_car holds car ids and Localization holds the scene
+	/// One mission read from the jobs XML; no_car holds car ids and location holds the scene
 	/// name for that mission.
 	/// </summary>
 	public struct sjobs{
@@ -335,7 +335,7 @@ public class game_control : MonoBehaviour {
 		public int up;
 		public int down;
 		public float mult;
-		public string Localization;
+		public string location;
 		
 		public int car_c;
 	}
@@ -525,7 +525,7 @@ public class game_control : MonoBehaviour {
 					new_job.up			= up;
 					new_job.down		= down;
 					new_job.mult		= mult;
-					new_job.Localization	= location;
+					new_job.location	= location;
 					new_job.car_c 		= car_c;
 						
 					jobs.Add(id,new_job);			

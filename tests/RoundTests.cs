@@ -44,7 +44,7 @@ public class RoundTests
 		{
 			Assert.NotEqual(job.title, Localization.get(job.title));
 			Assert.NotEqual(job.text, Localization.get(job.text));
-			Assert.Equal("loc_1", job.Localization);
+			Assert.Equal("loc_1", job.location);
 			Assert.InRange(job.wave, 0, GameState.countWaves - (job.type == "count_waves" ? job.count : 1));
 			Assert.Equal(job.type == "count_human", job.bus);
 		}
