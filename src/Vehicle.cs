@@ -298,7 +298,7 @@ public class Vehicle : MonoBehaviour
 			if (Input.GetMouseButtonDown(0))
 				{
 					// A press only selects this car when the ray hits its own collider.
-					RaycastHit2D ray = Physics2D.Raycast ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
+					RaycastHit2D ray = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
 					if ((ray.collider != null)&&((ray.collider.gameObject == gameObject))) {
 						select = true;
 						time_tap = Time.time;
@@ -308,7 +308,7 @@ public class Vehicle : MonoBehaviour
 			//----„-поставиттьн на паузу: время задается в time_break
 			if (Input.GetMouseButton(0))
 				{
-				RaycastHit2D ray = Physics2D.Raycast ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.right);
+				RaycastHit2D ray = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.right);
 					// Holding longer than 0.3 s on the car counts as braking rather than dragging;
 					// both rays are cast so either side can hit it.
 					if ((ray.collider != null)&&(Time.time - time_tap > 0.3f)&&(select)&&((ray.collider.gameObject == gameObject))) {
@@ -317,7 +317,7 @@ public class Vehicle : MonoBehaviour
 						time_break_new = Time.time + time_break;
 						}
 
-				ray = Physics2D.Raycast ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), -Vector3.right);
+				ray = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), -Vector3.right);
 					if ((ray.collider != null)&&(Time.time - time_tap > 0.3f)&&(select)&&((ray.collider.gameObject == gameObject))) {
 							time_break_new = Time.time + time_break;
 						}
@@ -479,7 +479,7 @@ public class Vehicle : MonoBehaviour
 		float val = 0;
 		float tmpX = obj1.x - obj2.x;
 		float tmpY = obj1.y - obj2.y;
-		val = (float)(Mathf.Atan2(tmpY, tmpX) * 57.29578);
+		val = Mathf.Atan2(tmpY, tmpX) * Mathf.Rad2Deg;
 
 		if (val > 0)
 			val -= 360;

@@ -48,7 +48,7 @@ public class WaveSpawner : MonoBehaviour {
 				
 				// Gives two seconds for the banner before activation; reset to now when j_type is
 				// not "count_waves".
-				new_time = UnityEngine.Time.time + 2;
+				new_time = Time.time + 2;
 
 				
 				
@@ -88,20 +88,20 @@ public class WaveSpawner : MonoBehaviour {
 					{
 						if (GameState.sound)
 						{
-							((Component)GetComponent<game_control>().wave_info).GetComponent<AudioSource>().Play();
+							GetComponent<game_control>().wave_info.GetComponent<AudioSource>().Play();
 						}
 						GetComponent<game_control>().wave_info.SetTrigger("on");
 						// Shown number is id+1-j_wave; for example, id 4 and j_wave 2 show wave 3.
 						GetComponent<game_control>().wave_info_text.text = Localization.get("wave") + " " + (id+1-GetComponent<game_control>().j_wave);
 					} else {
-						new_time = UnityEngine.Time.time;
+						new_time = Time.time;
 					}
 				}
 				
 				
 			}
 			
-			if ((new_time < UnityEngine.Time.time) && (isActive == false)  && (GameState.currentWave == id) )
+			if ((new_time < Time.time) && (isActive == false)  && (GameState.currentWave == id) )
 			{
 				isActive = true;
 				GameState.isActiveWave = true;

@@ -26,7 +26,7 @@ public class XScaleModifayer : MonoBehaviour {
 		
 		
 		Rect bounds = PreviewScreenUtil.getObjectBounds(gameObject);
-		float tx = ((float)Screen.width/100.0f) * XMaxSize;
+		float tx = (Screen.width/100.0f) * XMaxSize;
 		if(bounds.width < tx && scaleDownOnly) {
 			return;
 		}

@@ -16,7 +16,7 @@ public class camera_helper : MonoBehaviour
 	void Update () {
 		
 		// For example, targetWidth 640 on 1080x1920 gives height 1138 and size 5.69.
-		int height = Mathf.RoundToInt((float)targetWidth / (float)Screen.width * Screen.height); 
+		int height = Mathf.RoundToInt((float)targetWidth / Screen.width * Screen.height); 
 	                    
 		camera.orthographicSize = (height / pixelsToUnits) / 2;
 	}

@@ -20,13 +20,13 @@ public class card_sort : MonoBehaviour {
 		cards = new List<GameObject>();
 		foreach (Transform child in transform)
 			cards.Add(child.gameObject);
-		for (int i = 0; i < cards.ToArray().Length; i ++)
+		for (int i = 0; i < cards.Count; i ++)
 		{
 			cards[i].transform.localPosition = new Vector3(cards[i].transform.localPosition.x + (i * width + 0.3f), cards[i].transform.localPosition.y, 0);
 		}
 		// Needs at least three children; the scroll stops once the third card from the end sits at
 		// the left.
-		max = cards[cards.ToArray().Length - 3].transform.localPosition.x;
+		max = cards[cards.Count - 3].transform.localPosition.x;
 	}
 
 	void LateUpdate ()
@@ -41,7 +41,7 @@ public class card_sort : MonoBehaviour {
 	}
 
 	void Update () {
-		Vector2 mp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector2 mp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
 		if (Input.GetMouseButtonDown(0))
 			old_mp = mp;
@@ -59,7 +59,7 @@ public class card_sort : MonoBehaviour {
 			if (curX < 0)
 			if (curX > -max)
 			{
-				for (int i = 0; i < cards.ToArray().Length; i ++)
+				for (int i = 0; i < cards.Count; i ++)
 				{
 					cards[i].transform.localPosition = new Vector3(cards[i].transform.localPosition.x + delta, cards[i].transform.localPosition.y, 0);
 				}

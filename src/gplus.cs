@@ -43,12 +43,12 @@ public class gplus : MonoBehaviour {
 		string app_url 					= "https://play.google.com/store/apps/details?id=com.sylazo.trafficconductor";
 		PlusButton 						= new AN_PlusButton(app_url, AN_PlusBtnSize.SIZE_STANDARD, AN_PlusBtnAnnotation.ANNOTATION_BUBBLE);
 		
-		float main_plus_pos_x = (Camera.main.WorldToScreenPoint(transform.position).x);
-		float main_plus_pos_y = (Camera.main.WorldToScreenPoint(transform.position).y);
+		float main_plus_pos_x = Camera.main.WorldToScreenPoint(transform.position).x;
+		float main_plus_pos_y = Camera.main.WorldToScreenPoint(transform.position).y;
 		
 		// Screen coordinates start at the bottom, while the button takes a top-based y, so the
 		// value is flipped.
-		PlusButton.SetPosition((int)(main_plus_pos_x), Screen.height - (int)(main_plus_pos_y));
+		PlusButton.SetPosition((int)main_plus_pos_x, Screen.height - (int)main_plus_pos_y);
 		
 		if(Application.loadedLevelName!="main_menu")
 			PlusButton.Hide();
@@ -91,7 +91,7 @@ public class gplus : MonoBehaviour {
 					
 					plus_pos_x = Camera.main.WorldToScreenPoint(pos_store).x;
 					plus_pos_y = Camera.main.WorldToScreenPoint(pos_store).y;
-					PlusButton.SetPosition((int)(plus_pos_x), Screen.height - (int)(plus_pos_y));
+					PlusButton.SetPosition((int)plus_pos_x, Screen.height - (int)plus_pos_y);
 				}
 				if(PlayerPrefs.GetInt("gift")!=0){
 					if( PlusButton.IsShowed){
@@ -106,7 +106,7 @@ public class gplus : MonoBehaviour {
 				
 				plus_pos_x = Camera.main.WorldToScreenPoint(transform.position).x;
 				plus_pos_y = Camera.main.WorldToScreenPoint(transform.position).y;
-				PlusButton.SetPosition((int)(plus_pos_x), Screen.height - (int)(plus_pos_y));
+				PlusButton.SetPosition((int)plus_pos_x, Screen.height - (int)plus_pos_y);
 				break;
 			default:
 				PlusButton.Hide();
