@@ -12,12 +12,12 @@ public class camera_size_viewport : MonoBehaviour {
 	{
 		Vector3 topRight = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height));
 		Vector3 topLeft = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height));
-		Vector3 ddownLeft = Camera.main.ScreenToWorldPoint(new Vector3(0, 0));
+		Vector3 downLeft = Camera.main.ScreenToWorldPoint(new Vector3(0, 0));
 		Vector3 downRight = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0));
 
 		Debug.DrawLine (topRight, topLeft, c);
 		Debug.DrawLine (topRight, downRight, c);
-		Debug.DrawLine (ddownLeft, downRight, c);
-		Debug.DrawLine (ddownLeft, topLeft, c);
+		Debug.DrawLine (downLeft, downRight, c);
+		Debug.DrawLine (downLeft, topLeft, c);
 	}
 }

@@ -27,7 +27,7 @@ public class fade_cam : MonoBehaviour {
 		for(int a =0;a<count;a++)
 		{
 			// Sprite a sits at x_pos + a * scale_x; with x_pos -5 and scale_x 1 that gives -5, -4,
-			// -3. Line 30 doubles the width, so neighbours overlap.
+			// -3. The next line doubles the width, so neighbours overlap.
 			fade[a] = Instantiate(fade_sp,new Vector3(x_pos + a * scale_x,0),new Quaternion()) as GameObject;
 			fade[a].transform.localScale = new Vector2(scale_x * 2,fade[a].transform.localScale.y);
 			if(fade_in==true){

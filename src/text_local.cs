@@ -1,10 +1,12 @@
-public class text_local : UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+public class text_local : MonoBehaviour {
 
 	public string local_id;
-	private UnityEngine.SystemLanguage lang;
+	private SystemLanguage lang;
 	
 	void Start () {
-		GetComponent<UnityEngine.TextMesh>().text = Localization.get(local_id);
+		GetComponent<TextMesh>().text = Localization.get(local_id);
 		lang = Localization.default_language;
 	}
 	
@@ -14,7 +16,7 @@ public class text_local : UnityEngine.MonoBehaviour {
 		if(Localization.default_language != lang)
 		{
 			lang = Localization.default_language;
-			GetComponent<UnityEngine.TextMesh>().text = Localization.get(local_id);
+			GetComponent<TextMesh>().text = Localization.get(local_id);
 		}
 	}
 }
