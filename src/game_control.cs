@@ -82,7 +82,7 @@ public class game_control : MonoBehaviour {
 		// Job loading ends by setting loadjob, which Update waits for before reading
 		// jobs[id_jobs]; with the URL path that happens only after the download finishes.
 		if(loadJobWWW){
-			StartCoroutine( loadTexJobtUrl( wwwJobUrl ) ) ;
+			StartCoroutine( loadJobTextUrl( wwwJobUrl ) ) ;
 		}else{
 			LoadJobsxml(false);
 		}
@@ -353,7 +353,7 @@ public class game_control : MonoBehaviour {
 		yield return 5;
 	 }
 	 
-	IEnumerator loadTexJobtUrl (string url) {	
+	IEnumerator loadJobTextUrl (string url) {	
 		WWW www = new WWW(url);
 		yield return www;
 		file_jobs = new TextAsset();
